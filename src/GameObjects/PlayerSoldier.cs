@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using Game_Assets;
 using Game_Utils;
 using Game_Input;
-using GameObjects.Ai;
-using GameObjects.AllyGameObjects;
 
 using SFML.System;
 using SFML.Window;

@@ -1,5 +1,4 @@
 using Game_Utils;
-using GameSceneManagement;
 using SFML.System;
 using System.Collections.Generic;
 using System.Numerics;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameSceneManagement;
 using WeaponTypes;
 using SyriLio.SFML.SimpleCollision;
 using System.Numerics;

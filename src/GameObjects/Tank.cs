@@ -4,7 +4,6 @@ using System.Linq;
 
 namespace GameObjects
 {
-    using GameSceneManagement;
     using Game_Utils;
     using Game_Assets;
     using SFML.Audio;
@@ -17,7 +16,6 @@ namespace GameObjects
     using System.Runtime.CompilerServices;
     using System.Runtime.Intrinsics;
     using WeaponTypes;
-    using EasyDraw = SyriLio.SFML.EasyDraw.SyriLioEasyDraw;
     using CollisionTester = SyriLio.SFML.SimpleCollision.CollisionTester;
 
     /// <summary>

@@ -1,7 +1,6 @@
 using WeaponTypes;
 using Game_Utils;
 using SyriLio.SFML.SimpleCollision;
-using EasyDraw = SyriLio.SFML.EasyDraw.SyriLioEasyDraw;
 using SFML.Graphics;
 using RayCast;
 using SFML.System;

@@ -4,7 +4,6 @@ using SFML.Audio;
 using SFML.Graphics;
 using SFML.System;
 using SFML.Window;
-using Utilities;
 
 
 namespace GameStates
