@@ -136,4 +136,130 @@ namespace SyriLio.SFML.SimpleCollision
             }
         }
     }
+
+    /// <summary>
+    /// Collision tests between the game's shapes and sprites. A circle is Radius around its
+    /// Position; a rectangle is axis-aligned, with Position - Origin as its top-left corner.
+    /// </summary>
+    public static class CollisionTester
+    {
+        private static BitmaskManager bitmasks = new BitmaskManager();
+
+        public static bool CircleShapeTest(CircleShape a, CircleShape b)
+        {
+            Vector2f distance = a.Position - b.Position;
+            float radii = a.Radius + b.Radius;
+            return distance.X * distance.X + distance.Y * distance.Y < radii * radii;
+        }
+
+        /// <summary>
+        /// Pushes a away from b's centre until the circles just touch. Circles with the same centre
+        /// have no direction to part in, so they get no push.
+        /// </summary>
+        public static Vector2f CircleShapeResolve(CircleShape a, CircleShape b)
+        {
+            Vector2f distance = a.Position - b.Position;
+            float length = MathF.Sqrt(distance.X * distance.X + distance.Y * distance.Y);
+            if (length == 0)
+            {
+                return new Vector2f(0, 0);
+            }
+            return distance / length * (a.Radius + b.Radius - length);
+        }
+
+        public static bool Circle_AABB_CollisionTest(CircleShape circle, RectangleShape rect)
+        {
+            Vector2f distance = circle.Position - ClosestPoint(circle.Position, rect);
+            return distance.X * distance.X + distance.Y * distance.Y < circle.Radius * circle.Radius;
+        }
+
+        /// <summary>
+        /// Pushes the circle out of the box: away from the box's closest point when its centre is
+        /// outside, and through the nearest side when its centre is inside.
+        /// </summary>
+        public static Vector2f Circle_AABB_CollisionResolve(CircleShape circle, RectangleShape rect)
+        {
+            Vector2f distance = circle.Position - ClosestPoint(circle.Position, rect);
+            float length = MathF.Sqrt(distance.X * distance.X + distance.Y * distance.Y);
+            if (length != 0)
+            {
+                return distance / length * (circle.Radius - length);
+            }
+
+            float left = circle.Position.X - (rect.Position.X - rect.Origin.X);
+            float right = rect.Position.X - rect.Origin.X + rect.Size.X - circle.Position.X;
+            float top = circle.Position.Y - (rect.Position.Y - rect.Origin.Y);
+            float bottom = rect.Position.Y - rect.Origin.Y + rect.Size.Y - circle.Position.Y;
+            float nearest = MathF.Min(MathF.Min(left, right), MathF.Min(top, bottom));
+            if (nearest == left) return new Vector2f(-(left + circle.Radius), 0);
+            if (nearest == right) return new Vector2f(right + circle.Radius, 0);
+            if (nearest == top) return new Vector2f(0, -(top + circle.Radius));
+            return new Vector2f(0, bottom + circle.Radius);
+        }
+
+        private static Vector2f ClosestPoint(Vector2f point, RectangleShape rect)
+        {
+            float left = rect.Position.X - rect.Origin.X;
+            float top = rect.Position.Y - rect.Origin.Y;
+            return new Vector2f(Math.Clamp(point.X, left, left + rect.Size.X), Math.Clamp(point.Y, top, top + rect.Size.Y));
+        }
+
+        /// <summary>
+        /// True when an opaque pixel of one sprite lies on an opaque pixel of the other. The
+        /// oriented boxes are tested first; only the pixels where their extents overlap are then
+        /// mapped back into both textures and looked up in the cached alpha masks.
+        /// </summary>
+        public static bool PixelPerfectTest(Sprite a, Sprite b)
+        {
+            OrientedBoundingBox boxA = new OrientedBoundingBox(a);
+            OrientedBoundingBox boxB = new OrientedBoundingBox(b);
+            Vector2f[] axes =
+            {
+                boxA.Points[1] - boxA.Points[0], boxA.Points[3] - boxA.Points[0],
+                boxB.Points[1] - boxB.Points[0], boxB.Points[3] - boxB.Points[0],
+                new Vector2f(1, 0), new Vector2f(0, 1)
+            };
+            float[] overlap = new float[4];
+            for (int i = 0; i < axes.Length; i++)
+            {
+                boxA.ProjectOntoAxis(axes[i], out float minA, out float maxA);
+                boxB.ProjectOntoAxis(axes[i], out float minB, out float maxB);
+                if (maxA <= minB || maxB <= minA)
+                {
+                    return false;
+                }
+                if (i >= 4)
+                {
+                    // The last two axes give the overlap's extent on screen.
+                    overlap[(i - 4) * 2] = MathF.Max(minA, minB);
+                    overlap[(i - 4) * 2 + 1] = MathF.Min(maxA, maxB);
+                }
+            }
+
+            Transform inverseA = a.Transform.GetInverse();
+            Transform inverseB = b.Transform.GetInverse();
+            for (float y = MathF.Floor(overlap[2]); y < overlap[3]; y++)
+            {
+                for (float x = MathF.Floor(overlap[0]); x < overlap[1]; x++)
+                {
+                    Vector2f point = new Vector2f(x + 0.5f, y + 0.5f);
+                    if (Opaque(a, inverseA.TransformPoint(point)) && Opaque(b, inverseB.TransformPoint(point)))
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        private static bool Opaque(Sprite sprite, Vector2f local)
+        {
+            IntRect rect = sprite.TextureRect;
+            if (local.X < 0 || local.Y < 0 || local.X >= rect.Width || local.Y >= rect.Height)
+            {
+                return false;
+            }
+            return bitmasks.GetPixel(sprite.Texture, (uint)(local.X + rect.Left), (uint)(local.Y + rect.Top)) > 0;
+        }
+    }
 }
