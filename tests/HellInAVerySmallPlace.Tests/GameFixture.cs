@@ -16,12 +16,14 @@ public class GameFixture
 {
     internal Game Game = new Game();
     internal RenderWindow Window => Game.window;
+    internal bool MainMenuLoadedAtStart;
 
     public GameFixture()
     {
         Call("Initialize");
         Call("Update", 1f / 60);
         Call("Draw");
+        MainMenuLoadedAtStart = LevelManager.Instance.currentGameState == GameStateEnum.MainMenu && !LevelManager.Instance.stateChange;
     }
 
     internal void Call(string method, params object[] args)
