@@ -704,7 +704,14 @@ class Soldier : GameObject
         {
             grenades[i].Travel(deltaTime);
             Vector2f a = grenades[i].target - grenades[i].sprite.Position;
-            // A grenade stops within about 2.24 pixels of its target (squared length 5).
+            // A grenade that has passed its target during this frame's step is put back on it, so
+            // it stops there whatever the frame rate.
+            if (Game_Utils.Utils.Dot(a, grenades[i].currVelocity) < 0)
+            {
+                grenades[i].sprite.Position = grenades[i].target;
+                a = new Vector2f(0, 0);
+            }
+            // A grenade stops within 5 pixels of its target (SqrMagnitude returns the length).
             if (Game_Utils.Utils.SqrMagnitude(a) <= 5.0f)
             {
                 grenades[i].Stop(deltaTime);

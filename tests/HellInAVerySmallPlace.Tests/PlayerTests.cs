@@ -20,11 +20,11 @@ public class PlayerTests
         this.game = game;
     }
 
-    private void Frames(PlayerSoldier player, int count)
+    private void Frames(PlayerSoldier player, int count, float deltaTime = 1f / 60)
     {
         for (int i = 0; i < count; i++)
         {
-            player.UpdatePlayer(1f / 60, game.Window, enemies, new List<Tank>(), allies, new List<Map>(), medPacks, ammoPacks);
+            player.UpdatePlayer(deltaTime, game.Window, enemies, new List<Tank>(), allies, new List<Map>(), medPacks, ammoPacks);
             InputManager.Instance.Update();
         }
     }
@@ -80,25 +80,28 @@ public class PlayerTests
     }
 
     [Fact]
-    public void GrenadeFliesToTheCursorExplodesAndTheMagazineRefills()
+    public void GrenadeStopsAtTheCursorExplodesAndTheMagazineRefills()
     {
         Vector2f cursor = Cursor;
-        PlayerSoldier player = new PlayerSoldier(125, "german_stormtrooper_mp18", 33, cursor + new Vector2f(cursor.X > 400 ? -300 : 300, 0), 0);
+        Vector2f away = new Vector2f(cursor.X > 400 ? 1 : -1, 0);
+        PlayerSoldier player = new PlayerSoldier(125, "german_stormtrooper_mp18", 33, cursor - away * 300, 0);
         player.GiveGrenade(75, 4, "german_at_grenade");
-        SoldierEnemy target = new SoldierEnemy(100, "french_infantry_lebel86", 33, cursor, 0);
-        enemies.Add(target);
+        SoldierEnemy beyond = new SoldierEnemy(100, "french_infantry_lebel86", 33, cursor + away * 60, 0);
+        enemies.Add(beyond);
 
         Key(Keyboard.Key.G, true);
-        Frames(player, 1);
+        Frames(player, 1, 1f / 25);
         Key(Keyboard.Key.G, false);
-        Assert.Single(Field<List<Grenade>>(player, "grenades"));
         Assert.Equal(0, player.grenadeMag);
+        Frames(player, 25, 1f / 25);
+        Grenade grenade = Assert.Single(Field<List<Grenade>>(player, "grenades"));
+        Assert.Equal(cursor, grenade.sprite.Position);
+        Assert.Equal(100, beyond.hitPoints);
 
-        Frames(player, 90);
-        Assert.Equal(100, target.hitPoints);
-        Frames(player, 150);
+        Frames(player, 40, 1f / 25);
         Assert.Empty(Field<List<Grenade>>(player, "grenades"));
-        Assert.Equal(25, target.hitPoints);
+        Assert.Equal(25, beyond.hitPoints);
+        Frames(player, 40, 1f / 25);
         Assert.Equal(1, player.grenadeMag);
         Assert.Equal(3, player.grenadeAmmo);
     }
