@@ -45,6 +45,21 @@ public class LevelTests
         Assert.Contains(Field<PlayerSoldier>(level, "player"), Field<List<Soldier>>(level, "soldierAllies"));
     }
 
+    [Fact]
+    public void LevelPushesThePlayerOutOfWallsAndOtherSoldiers()
+    {
+        Level level = game.StartLevel(GameStateEnum.Level_1);
+        PlayerSoldier player = Field<PlayerSoldier>(level, "player");
+        player.SetPosition(new Vector2f(530, 560));
+        game.Frame();
+        Assert.True(player.sprite.Position.X >= 533 - 0.01f);
+
+        Soldier enemy = Field<List<Soldier>>(level, "soldierEnemies")[1];
+        player.SetPosition(enemy.sprite.Position + new Vector2f(40, 0));
+        game.Frame();
+        Assert.True(player.sprite.Position.X - enemy.sprite.Position.X >= 66 - 0.01f);
+    }
+
     private static Boundry WallBetween(Vector2f a, Vector2f b)
     {
         Vector2f middle = (a + b) / 2;
