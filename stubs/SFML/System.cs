@@ -17,9 +17,7 @@ namespace SFML.System
 
         public static Vector2f operator +(Vector2f a, Vector2f b) => new Vector2f(a.X + b.X, a.Y + b.Y);
         public static Vector2f operator -(Vector2f a, Vector2f b) => new Vector2f(a.X - b.X, a.Y - b.Y);
-        public static Vector2f operator -(Vector2f v) => new Vector2f(-v.X, -v.Y);
         public static Vector2f operator *(Vector2f v, float s) => new Vector2f(v.X * s, v.Y * s);
-        public static Vector2f operator *(float s, Vector2f v) => v * s;
         public static Vector2f operator /(Vector2f v, float s) => new Vector2f(v.X / s, v.Y / s);
         public static bool operator ==(Vector2f a, Vector2f b) => a.X == b.X && a.Y == b.Y;
         public static bool operator !=(Vector2f a, Vector2f b) => !(a == b);
