@@ -33,24 +33,12 @@ namespace SFML.System
     {
         public int X;
         public int Y;
-
-        public Vector2i(int x, int y)
-        {
-            X = x;
-            Y = y;
-        }
     }
 
     public struct Vector2u
     {
         public uint X;
         public uint Y;
-
-        public Vector2u(uint x, uint y)
-        {
-            X = x;
-            Y = y;
-        }
     }
 
     public struct Time

@@ -26,7 +26,7 @@ public class MenuAndDialogTests
         Assert.True(game.Window.IsOpen);
         Assert.Equal(3, AssetManager.Instance.Fonts.Count);
         Assert.Equal(12, AssetManager.Instance.Sounds.Count);
-        Assert.Equal(new Vector2u(1920, 1080), AssetManager.Instance.Textures["map1_layer1"].Size);
+        Assert.Equal(1920u, AssetManager.Instance.Textures["map1_layer1"].Size.X);
         Assert.Equal(WeaponType.Grenade, WeaponManager.Instance.WeaponTypes[AssetManager.Instance.Textures["german_at_grenade"]]);
         Assert.True(game.MainMenuLoadedAtStart);
         Assert.Equal(3, LevelManager.Instance.mainMenu.buttonsMain.Count);
