@@ -43,7 +43,10 @@ namespace SFML.System
 
     public struct Time
     {
+        // Filled in by CSFML: a Time only comes back from sfClock_restart.
+#pragma warning disable CS0649
         private long microseconds;
+#pragma warning restore CS0649
 
         public float AsSeconds() => microseconds / 1000000f;
     }
