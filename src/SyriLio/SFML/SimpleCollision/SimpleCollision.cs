@@ -219,7 +219,7 @@ namespace SyriLio.SFML.SimpleCollision
                 boxB.Points[1] - boxB.Points[0], boxB.Points[3] - boxB.Points[0],
                 new Vector2f(1, 0), new Vector2f(0, 1)
             };
-            float[] overlap = new float[4];
+            float left = 0, right = 0, top = 0, bottom = 0;
             for (int i = 0; i < axes.Length; i++)
             {
                 boxA.ProjectOntoAxis(axes[i], out float minA, out float maxA);
@@ -228,19 +228,24 @@ namespace SyriLio.SFML.SimpleCollision
                 {
                     return false;
                 }
-                if (i >= 4)
+                // The last two axes, x and y, give the overlap's extent on screen.
+                if (i == 4)
                 {
-                    // The last two axes give the overlap's extent on screen.
-                    overlap[(i - 4) * 2] = MathF.Max(minA, minB);
-                    overlap[(i - 4) * 2 + 1] = MathF.Min(maxA, maxB);
+                    left = MathF.Max(minA, minB);
+                    right = MathF.Min(maxA, maxB);
+                }
+                if (i == 5)
+                {
+                    top = MathF.Max(minA, minB);
+                    bottom = MathF.Min(maxA, maxB);
                 }
             }
 
             Transform inverseA = a.Transform.GetInverse();
             Transform inverseB = b.Transform.GetInverse();
-            for (float y = MathF.Floor(overlap[2]); y < overlap[3]; y++)
+            for (float y = MathF.Floor(top); y < bottom; y++)
             {
-                for (float x = MathF.Floor(overlap[0]); x < overlap[1]; x++)
+                for (float x = MathF.Floor(left); x < right; x++)
                 {
                     Vector2f point = new Vector2f(x + 0.5f, y + 0.5f);
                     if (Opaque(a, inverseA.TransformPoint(point)) && Opaque(b, inverseB.TransformPoint(point)))
