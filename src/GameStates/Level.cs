@@ -151,9 +151,9 @@ namespace GameStates
             // A plain Soldier in soldierEnemies would throw InvalidCastException.
             foreach (SoldierEnemy soldiers in soldierEnemies)
             {
-                // Enemies target soldierAllies, which includes the player, while allies above
-                // target only the enemy lists.
-                soldiers.Update(deltaTime, soldierAllies, tanksEnemies, boundriesAll, bulletBlock, soldierRotspeed);
+                // Enemies target soldierAllies, which includes the player, and the allied tanks,
+                // while allies above target only the enemy lists.
+                soldiers.Update(deltaTime, soldierAllies, tanksAllies, boundriesAll, bulletBlock, soldierRotspeed);
             }
             
             foreach (TankEnemy tanks in tanksEnemies)
@@ -305,6 +305,11 @@ namespace GameStates
             }
             
             foreach (TankEnemy tanks in tanksEnemies)
+            {
+                tanks.Draw(windowState);
+            }
+
+            foreach (TankEnemy tanks in tanksAllies)
             {
                 tanks.Draw(windowState);
             }

@@ -60,6 +60,42 @@ public class LevelTests
         Assert.True(player.sprite.Position.X - enemy.sprite.Position.X >= 66 - 0.01f);
     }
 
+    private class TankProbe : TankEnemy
+    {
+        public bool drawn;
+
+        public TankProbe(Vector2f position) : base(200, "renault_ft_hull", "renault_ft_turret", 40, position, 0)
+        {
+        }
+
+        public override void Draw(RenderWindow window)
+        {
+            drawn = true;
+            base.Draw(window);
+        }
+    }
+
+    [Fact]
+    public void EnemyBulletsStopAtAlliedTanksButNotTheirOwnAndAlliedTanksAreDrawn()
+    {
+        Level level = game.StartLevel(GameStateEnum.Level_3);
+        TankProbe allied = new TankProbe(new Vector2f(960, 540));
+        Field<List<Tank>>(level, "tanksAllies").Add(allied);
+        Tank own = Field<List<Tank>>(level, "tanksEnemies")[0];
+        Soldier enemy = Field<List<Soldier>>(level, "soldierEnemies")[0];
+        Bullet atAlliedTank = new RifleBullet(allied.sprite.Position - new Vector2f(20, 0), new Vector2f(1, 0), 25);
+        Bullet atOwnTank = new RifleBullet(own.sprite.Position - new Vector2f(20, 0), new Vector2f(1, 0), 25);
+        enemy.bullets.Add(atAlliedTank);
+        enemy.bullets.Add(atOwnTank);
+
+        game.Frame();
+        game.Call("Draw");
+
+        Assert.DoesNotContain(atAlliedTank, enemy.bullets);
+        Assert.Contains(atOwnTank, enemy.bullets);
+        Assert.True(allied.drawn);
+    }
+
     private static Boundry WallBetween(Vector2f a, Vector2f b)
     {
         Vector2f middle = (a + b) / 2;
