@@ -246,10 +246,10 @@ class Soldier : GameObject
             sprite.Rotation = 0;
         }
 
-        // When the gap is more than half a turn, the same direction is expressed as a negative
-        // angle, so the soldier turns the shorter way. For example, rotation 10 and target 350
-        // become target -10.
-        if (MathF.Abs(sprite.Rotation - angleDegrees) > 180)
+        // While the gap is more than half a turn, the same direction is expressed a turn lower, so
+        // the soldier turns the shorter way. For example, rotation 10 and target 350 become target
+        // -10, and rotation -100 and target 455 become target -265.
+        while (MathF.Abs(sprite.Rotation - angleDegrees) > 180)
         {
             angleDegrees = -(360 - angleDegrees);
         }
@@ -524,8 +524,9 @@ class Soldier : GameObject
     {
         Vector2f a = soldier.sprite.Position - sprite.Position;
         Vector2f currVelocity = Game_Utils.Utils.Normalize(a);
-        // The counter counts calls. A bullet is fired once it reaches bulletCounterMax, so an MP18
-        // with 10 fires every tenth call, and after each shot the counter restarts at 0.
+        // The counter counts calls. A bullet is fired once it reaches bulletCounterMax and the
+        // magazine is not empty, so an MP18 with 10 fires every tenth call, and after each shot
+        // the counter restarts at 0.
         if (bulletCounterAI < bulletCounterMax)
         {
             bulletCounterAI++;
@@ -533,7 +534,7 @@ class Soldier : GameObject
 
         if (!reloading)
         {
-            if (bulletCounterAI >= bulletCounterMax)
+            if (bulletCounterAI >= bulletCounterMax && magazine != 0)
             {
                 if (weaponType == WeaponType.Rifle)
                 {

@@ -47,8 +47,8 @@ namespace GameObjects
                             RotateTowardsPosition(deltaTime, FindNearestSoldier(soldiers).sprite.Position, rotationSpeed);
                             // Fires while the sprite rotation is within 3 degrees of the direct
                             // angle to the target, for example at 87 to 93 when the angle is 90.
-                            // The comparison does not wrap, so 359 and 1 count as far apart.
-                            if (sprite.Rotation < Utils.AngleBetween(sprite.Position, FindNearestSoldier(soldiers).sprite.Position) + 3 && sprite.Rotation > Utils.AngleBetween(sprite.Position, FindNearestSoldier(soldiers).sprite.Position) - 3)
+                            // The comparison wraps, so 359 and -1 count as the same direction.
+                            if (MathF.Abs(((sprite.Rotation - Utils.AngleBetween(sprite.Position, FindNearestSoldier(soldiers).sprite.Position)) % 360 + 540) % 360 - 180) < 3)
                             {
                                 Shoot(deltaTime, FindNearestSoldier(soldiers));
                             }
@@ -82,7 +82,7 @@ namespace GameObjects
                         {
                             currentAnimation = AnimationType.Idle;
                             RotateTowardsPosition(deltaTime, FindNearestSoldier(soldiers).sprite.Position, rotationSpeed);
-                            if (sprite.Rotation < Utils.AngleBetween(sprite.Position, FindNearestSoldier(soldiers).sprite.Position) + 3 && sprite.Rotation > Utils.AngleBetween(sprite.Position, FindNearestSoldier(soldiers).sprite.Position) - 3)
+                            if (MathF.Abs(((sprite.Rotation - Utils.AngleBetween(sprite.Position, FindNearestSoldier(soldiers).sprite.Position)) % 360 + 540) % 360 - 180) < 3)
                             {
                                 Shoot(deltaTime, FindNearestSoldier(soldiers));
                             }

@@ -210,10 +210,10 @@ namespace GameObjects
                 tankTurretSprite.Rotation = 0;
             }
 
-            // If the gap is over 180 degrees, the target is expressed as a negative angle so the
-            // turret turns the short way. For example, a target of 350 against a rotation of 10
-            // becomes -10.
-            if (MathF.Abs(tankTurretSprite.Rotation - rotation) > 180) { rotation = -(360 - rotation); }
+            // While the gap is over 180 degrees, the target is expressed a turn lower so the turret
+            // turns the short way. For example, a target of 350 against a rotation of 10 becomes
+            // -10, and a target of 455 against a rotation of -100 becomes -265.
+            while (MathF.Abs(tankTurretSprite.Rotation - rotation) > 180) { rotation = -(360 - rotation); }
 
             // Steps the rotation toward the target and marks it done once within 1 degree.
             if (MathF.Abs(tankTurretSprite.Rotation - rotation) <= 180) { if (!(tankTurretSprite.Rotation < rotation + radius && tankTurretSprite.Rotation > rotation - radius)) { if (rotation <= tankTurretSprite.Rotation) { tankTurretSprite.Rotation -= rotationSpeed * deltaTime; } else { tankTurretSprite.Rotation += rotationSpeed * deltaTime; }; rotationDone = false; } else { rotationDone = true; }; }
@@ -243,10 +243,10 @@ namespace GameObjects
             if (!reloading)
             {
                 // Counts frames up to bulletCounterMax. A shell fires when the count reaches it,
-                // and the count then resets to 0. Firing does not check magazine, which Reload
-                // relies on reaching 0.
+                // and the count then resets to 0. Firing needs a shell in the magazine, and Reload
+                // refills it once it reaches 0.
                 if (bulletCounterAI < bulletCounterMax) { bulletCounterAI++; }
-                if (bulletCounterAI >= bulletCounterMax)
+                if (bulletCounterAI >= bulletCounterMax && magazine != 0)
                 {
 
                     // The shell spawns at the turret's local point that lies one collision radius

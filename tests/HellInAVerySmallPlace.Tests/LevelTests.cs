@@ -1,4 +1,5 @@
 using Game_Assets;
+using Game_Utils;
 using GameObjects;
 using GameStates;
 using RayCast;
@@ -108,6 +109,8 @@ public class LevelTests
         PlayerSoldier player = new PlayerSoldier(125, "german_stormtrooper_gewehr98", 33, new Vector2f(500, 600), 0);
         SoldierEnemy seeing = new SoldierEnemy(100, "french_infantry_lebel86", 33, new Vector2f(900, 300), 0);
         SoldierEnemy blind = new SoldierEnemy(100, "french_infantry_lebel86", 33, new Vector2f(900, 300), 0);
+        SoldierEnemy empty = new SoldierEnemy(100, "french_infantry_lebel86", 33, new Vector2f(900, 300), 0) { magazine = 0, ammo = 0 };
+        SoldierEnemy turnedAway = new SoldierEnemy(100, "french_infantry_lebel86", 33, new Vector2f(470, 900), -100);
         List<Soldier> targets = new List<Soldier> { player };
         List<Boundry> walls = new List<Boundry> { WallBetween(player.sprite.Position, blind.sprite.Position) };
 
@@ -115,6 +118,8 @@ public class LevelTests
         {
             seeing.Update(1f / 60, targets, new List<Tank>(), new List<Boundry>(), new List<Map>(), Level.soldierRotspeed);
             blind.Update(1f / 60, targets, new List<Tank>(), walls, new List<Map>(), Level.soldierRotspeed);
+            empty.Update(1f / 60, targets, new List<Tank>(), new List<Boundry>(), new List<Map>(), Level.soldierRotspeed);
+            turnedAway.Update(1f / 60, targets, new List<Tank>(), new List<Boundry>(), new List<Map>(), Level.soldierRotspeed);
             if (frame < 29)
             {
                 Assert.Equal(8, seeing.magazine);
@@ -124,6 +129,9 @@ public class LevelTests
         Assert.True(seeing.magazine < 8);
         Assert.True(player.hitPoints < 125);
         Assert.Equal(8, blind.magazine);
+        Assert.Equal(0, empty.magazine);
+        Assert.Empty(empty.bullets);
+        Assert.True(turnedAway.magazine < 8);
     }
 
     [Fact]
@@ -154,6 +162,16 @@ public class LevelTests
         }
 
         Assert.True(soldier.isDead);
+
+        TankEnemy empty = new TankEnemy(200, "renault_ft_hull", "renault_ft_turret", 40, new Vector2f(1200, 800), -100) { magazine = 0, ammo = 0 };
+        SoldierAlly above = new SoldierAlly(100, "german_infantry_gewehr98", 33, new Vector2f(1250, 300), 0);
+        for (int frame = 0; frame < 300; frame++)
+        {
+            empty.Update(1f / 60, new List<Soldier> { above }, new List<Tank>(), new List<Boundry>(), new List<Map>(), 50f);
+        }
+        Assert.Equal(0, empty.magazine);
+        Assert.False(above.isDead);
+        Assert.InRange(empty.tankTurretSprite.Rotation, Utils.AngleBetween(empty.tankTurretSprite.Position, above.sprite.Position) - 361, Utils.AngleBetween(empty.tankTurretSprite.Position, above.sprite.Position) - 359);
 
         tank.TakeDamage(200);
         Assert.True(tank.isDead);
