@@ -112,6 +112,11 @@ namespace GameObjects
         public void SetPosition(Vector2f position)
         {
             _hitPoints.Position = position;
+            _magazine.Position = position + new Vector2f(0, 1) * 40;
+            if (hasGrenade)
+            {
+                _grenade.Position = position + new Vector2f(0, 1) * 80;
+            }
         }
 
         #endregion

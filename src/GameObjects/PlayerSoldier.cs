@@ -302,8 +302,8 @@ namespace GameObjects
             //Handles rotation and moving of SoldierAlly
             for (int i = 0; i < soldiers.Count(); i++)
             {
-                // Engaging allies skip movement but keep orderIssued, so they resume toward the
-                // target when they stop engaging.
+                // Engaging allies skip movement, and SoldierAlly.Update drops the order of an ally
+                // that engages.
                 if (soldiers[i].orderIssued && !soldiers[i].isDead && !soldiers[i].engaging)
                 {
                     soldiers[i].RotateTowardsPosition(deltaTime, orderTarget, GameStates.Level.soldierRotspeed);

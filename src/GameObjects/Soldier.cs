@@ -644,6 +644,7 @@ class Soldier : GameObject
             if ((bullets[i].sprite.Position.X < 0) || (bullets[i].sprite.Position.X > 1920) || (bullets[i].sprite.Position.Y < 0) || (bullets[i].sprite.Position.Y > 1080))
             {
                 bullets.Remove(bullets[i]);
+                i--;
             }
             else
             {
@@ -655,6 +656,7 @@ class Soldier : GameObject
                     if (SyriLio.SFML.SimpleCollision.CollisionTester.PixelPerfectTest(bullets[i].sprite, bulletBlock[k].sprite))
                     {
                         bullets.Remove(bullets[i]);
+                        i--;
                         hit = true;
                         break;
                     }
@@ -666,6 +668,7 @@ class Soldier : GameObject
                         if (SyriLio.SFML.SimpleCollision.CollisionTester.PixelPerfectTest(bullets[i].sprite, tanks[m].sprite))
                         {
                             bullets.Remove(bullets[i]);
+                            i--;
                             hit = true;
                             break;
                         }
@@ -690,6 +693,7 @@ class Soldier : GameObject
                                     Game_Assets.AssetManager.Instance.Sounds["PlayerHurt"].Play();
                                 }
                                 bullets.Remove(bullets[i]);
+                                i--;
                                 break;
                             }
                         }
@@ -723,6 +727,7 @@ class Soldier : GameObject
                     grenades[i].grenadeTimer = 0;
                     explosions.Add(new Explosion(grenades[i].sprite.Position, grenades[i].bulletDamage, expScale));
                     grenades.Remove(grenades[i]);
+                    i--;
                 }
             }
             else if ((grenades[i].sprite.Position.X < 0) || (grenades[i].sprite.Position.X > 1920) || (grenades[i].sprite.Position.Y < 0) || (grenades[i].sprite.Position.Y > 1080))
@@ -733,6 +738,7 @@ class Soldier : GameObject
                     grenades[i].grenadeTimer = 0;
                     explosions.Add(new Explosion(grenades[i].sprite.Position, grenades[i].bulletDamage, expScale));
                     grenades.Remove(grenades[i]);
+                    i--;
                 }
             }
             else
@@ -777,6 +783,7 @@ class Soldier : GameObject
                         grenades[i].grenadeTimer = 0;
                         explosions.Add(new Explosion(grenades[i].sprite.Position, grenades[i].bulletDamage, expScale));
                         grenades.Remove(grenades[i]);
+                        i--;
                     }
                 }
             }
@@ -791,6 +798,7 @@ class Soldier : GameObject
             if (explosions[i].expCounter >= explosions[i].expCounterMax)
             {
                 explosions.Remove(explosions[i]);
+                i--;
             }
         }
     }

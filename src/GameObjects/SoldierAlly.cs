@@ -78,11 +78,11 @@ namespace GameObjects
                 }
                 else
                 {
-                    // Same steps as above, using the projectors for the other diagonal. This
-                    // branch does not clear orderIssued.
+                    // Same steps as above, using the projectors for the other diagonal.
                     if (RayProjector3.CastHit(FindNearestSoldier(soldiers)) && RayProjector4.CastHit(FindNearestSoldier(soldiers)))
                     {
                         engaging = true;
+                        orderIssued = false;
                         detectTime++;
                         if (detectTime >= 30)
                         {

@@ -17,8 +17,6 @@ namespace GameObjects
     internal class TankEnemy : Tank
     {
         private int detectTime = 0;
-        private int expCounter = 0;
-        private int expCounterMax = 50;
         private bool rays = false;
         public TankEnemy(float hitPoints, string chassisTexture, string turretTexture, float radius, Vector2f pos, float rotation) : 
             base(hitPoints, chassisTexture, turretTexture,  radius, pos, rotation)
@@ -76,9 +74,9 @@ namespace GameObjects
                 if (Utils.SqrMagnitude(distance) <= 25)
                 {
                     explosions.Add(new Explosion(shells[i].sprite.Position, damage, expScale));
-                    // Removing inside an index loop and then continuing skips the shell that moves
-                    // into slot i.
+                    // Stepping i back keeps the shell that moves into slot i in this frame.
                     shells.Remove(shells[i]);
+                    i--;
                     continue;
                 }
                 // Shells past a 1920 by 1080 area explode at the edge of it.
@@ -86,6 +84,7 @@ namespace GameObjects
                 {
                     explosions.Add(new Explosion(shells[i].sprite.Position, damage, expScale));
                     shells.Remove(shells[i]);
+                    i--;
                     continue;
                 }
                 bool blockFound = false;
@@ -95,12 +94,13 @@ namespace GameObjects
                     {
                         explosions.Add(new Explosion(shells[i].sprite.Position, damage, expScale));
                         shells.Remove(shells[i]);
+                        i--;
                         blockFound = true;
                         break;
                     }
                 }
                 // A shell already removed by a block hit must not be tested against soldiers,
-                // because shells[i] would then be the next shell.
+                // because shells[i] would then be another shell.
                 if (!blockFound)
                 {
                     for (int j = 0; j < soldiers.Count(); j++)
@@ -109,6 +109,7 @@ namespace GameObjects
                         {
                             explosions.Add(new Explosion(shells[i].sprite.Position, damage, expScale));
                             shells.Remove(shells[i]);
+                            i--;
                             break;
                         }
                     }
@@ -116,16 +117,15 @@ namespace GameObjects
                 
             }
 
-            // The explosion counter is shared by all explosions and counts one step per explosion
-            // per frame, so several explosions end sooner than 50 frames each.
+            // Each explosion counts its own frames and is removed after expCounterMax of them.
             for (int i = 0; i < explosions.Count(); i++)
             {
                 explosions[i].Explode(deltaTime, soldiers, tanks);
-                expCounter++;
-                if (expCounter >= expCounterMax)
+                explosions[i].expCounter++;
+                if (explosions[i].expCounter >= explosions[i].expCounterMax)
                 {
                     explosions.Remove(explosions[i]);
-                    expCounter = 0;
+                    i--;
                 }
             }
         }

@@ -251,9 +251,8 @@ namespace GameStates
                 windowsDead.Add(new WindowDead(windowState, screenCenter));
             }
 
-            // The exit check does not look at isDead, so a dead player standing in the exit area
-            // still triggers completion.
-            if (CollisionTester.Circle_AABB_CollisionTest(player.collisionSoldier, endArea.box) &&
+            // Only a living player completes the level by standing in the exit area.
+            if (CollisionTester.Circle_AABB_CollisionTest(player.collisionSoldier, endArea.box) && !player.isDead &&
                 windowsComplete.Count() == 0)
             {
                 windowsComplete.Add(new WindowComplete(windowState, screenCenter));
