@@ -171,7 +171,8 @@ public class LevelTests
         }
         Assert.Equal(0, empty.magazine);
         Assert.False(above.isDead);
-        Assert.InRange(empty.tankTurretSprite.Rotation, Utils.AngleBetween(empty.tankTurretSprite.Position, above.sprite.Position) - 361, Utils.AngleBetween(empty.tankTurretSprite.Position, above.sprite.Position) - 359);
+        float aboveTurnLower = Utils.AngleBetween(empty.tankTurretSprite.Position, above.sprite.Position) - 360;
+        Assert.InRange(empty.tankTurretSprite.Rotation, aboveTurnLower - 1, aboveTurnLower + 1);
 
         tank.TakeDamage(200);
         Assert.True(tank.isDead);
