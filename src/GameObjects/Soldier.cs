@@ -158,14 +158,13 @@ class Soldier : GameObject
     {
         Vector2f moveDir = position - sprite.Position;
 
-        // Squared lengths are compared, so 25 means within 5 pixels. Reaching that range ends an
-        // issued order and clears orderIssued.
-        if ((Game_Utils.Utils.SqrMagnitude(moveDir) < 25.0f) && orderIssued)
+        // Coming within 25 pixels ends an issued order and clears orderIssued.
+        if ((Game_Utils.Utils.Magnitude(moveDir) < 25.0f) && orderIssued)
         {
             currentAnimation = AnimationType.Idle;
             orderIssued = false;
         }
-        else if ((Game_Utils.Utils.SqrMagnitude(moveDir) < 5.0f))
+        else if ((Game_Utils.Utils.Magnitude(moveDir) < 5.0f))
         {
             currentAnimation = AnimationType.Idle;
         }
@@ -716,8 +715,8 @@ class Soldier : GameObject
                 grenades[i].sprite.Position = grenades[i].target;
                 a = new Vector2f(0, 0);
             }
-            // A grenade stops within 5 pixels of its target (SqrMagnitude returns the length).
-            if (Game_Utils.Utils.SqrMagnitude(a) <= 5.0f)
+            // A grenade stops within 5 pixels of its target.
+            if (Game_Utils.Utils.Magnitude(a) <= 5.0f)
             {
                 grenades[i].Stop(deltaTime);
                 // The grenade sits until its timer falls to 1 or below, and only then explodes and

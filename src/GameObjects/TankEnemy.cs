@@ -69,9 +69,8 @@ namespace GameObjects
             {
                 shells[i].sprite.Position += shells[i].currVelocity * deltaTime;
                 Vector2f distance = target - shells[i].sprite.Position;
-                // Detonates within 5 pixels of the stored target, since 25 is the squared
-                // distance.
-                if (Utils.SqrMagnitude(distance) <= 25)
+                // Detonates within 25 pixels of the stored target.
+                if (Utils.Magnitude(distance) <= 25)
                 {
                     explosions.Add(new Explosion(shells[i].sprite.Position, damage, expScale));
                     // Stepping i back keeps the shell that moves into slot i in this frame.

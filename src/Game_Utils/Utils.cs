@@ -12,9 +12,9 @@ namespace Game_Utils
     public static class Utils
     {
         /// <summary>
-        /// Returns the length, not its square: (3, 4) gives 5. Normalize divides by this value.
+        /// Returns the length: (3, 4) gives 5. Normalize divides by this value.
         /// </summary>
-        public static float SqrMagnitude(this Vector2f input)
+        public static float Magnitude(this Vector2f input)
         {
             float x = input.X;
             float y = input.Y;
@@ -56,7 +56,7 @@ namespace Game_Utils
             float x = source.X;
             float y = source.Y;
 
-            float length = source.SqrMagnitude();
+            float length = source.Magnitude();
 
             if (length != 0)
             {
