@@ -452,69 +452,69 @@ class Soldier : GameObject
     {
         if (_texture == Game_Assets.AssetManager.Instance.Textures["french_infantry_lebel86"])
         {
-            bulletCounterMax = 40;
-            bulletCounterAI = 30;
-            reloadCounterMax = 100;
-            magazine = 8;
-            magazineMax = 8;
-            ammo = 40; // Player Receives 32+8 = 40 Bullets. AI Receive Another Magazine When Their Magazine Is Empty
-            damage = 20;
+            bulletCounterMax = WeaponManager.bulletCounterMax_FRA_rifle;
+            bulletCounterAI = WeaponManager.bulletCounterAI_FRA_rifle;
+            reloadCounterMax = WeaponManager.reloadCounterMax_FRA_rifle;
+            magazine = WeaponManager.magazine_FRA_rifle;
+            magazineMax = WeaponManager.magazineMax_FRA_rifle;
+            ammo = WeaponManager.ammo_FRA_rifle; // Player Receives 32+8 = 40 Bullets. AI Receive Another Magazine When Their Magazine Is Empty
+            damage = WeaponManager.damage_FRA_rifle;
             reloadSound = WeaponTypes.WeaponManager.Instance.reloadRifle;
         }
         if (_texture == Game_Assets.AssetManager.Instance.Textures["french_infantry_chauchat"])
         {
-            bulletCounterMax = 20;
-            bulletCounterAI = 50;
-            reloadCounterMax = 110;
-            magazine = 20;
-            magazineMax = 20;
-            ammo = 80;
-            damage = 30;
+            bulletCounterMax = WeaponManager.bulletCounterMax_FRA_lmg;
+            bulletCounterAI = WeaponManager.bulletCounterAI_FRA_lmg;
+            reloadCounterMax = WeaponManager.reloadCounterMax_FRA_lmg;
+            magazine = WeaponManager.magazine_FRA_lmg;
+            magazineMax = WeaponManager.magazineMax_FRA_lmg;
+            ammo = WeaponManager.ammo_FRA_lmg;
+            damage = WeaponManager.damage_FRA_lmg;
             reloadSound = WeaponTypes.WeaponManager.Instance.reloadLMG;
         }
         if (_texture == Game_Assets.AssetManager.Instance.Textures["british_infantry_lee_enfield"])
         {
-            bulletCounterMax = 40;
-            bulletCounterAI = 30;
-            reloadCounterMax = 60;
-            magazine = 10;
-            magazineMax = 10;
-            ammo = 40;
-            damage = 20;
+            bulletCounterMax = WeaponManager.bulletCounterMax_ENG_rifle;
+            bulletCounterAI = WeaponManager.bulletCounterAI_ENG_rifle;
+            reloadCounterMax = WeaponManager.reloadCounterMax_ENG_rifle;
+            magazine = WeaponManager.magazine_ENG_rifle;
+            magazineMax = WeaponManager.magazineMax_ENG_rifle;
+            ammo = WeaponManager.ammo_ENG_rifle;
+            damage = WeaponManager.damage_ENG_rifle;
             reloadSound = WeaponTypes.WeaponManager.Instance.reloadRifle;
         }
         if (_texture == Game_Assets.AssetManager.Instance.Textures["german_stormtrooper_gewehr98"] || _texture == Game_Assets.AssetManager.Instance.Textures["german_infantry_gewehr98"])
         {
-            bulletCounterMax = 40;
-            bulletCounterAI = 30;
-            reloadCounterMax = 60;
-            magazine = 5;
-            magazineMax = 5;
-            ammo = 35;
-            damage = 25;
+            bulletCounterMax = WeaponManager.bulletCounterMax_GER_rifle;
+            bulletCounterAI = WeaponManager.bulletCounterAI_GER_rifle;
+            reloadCounterMax = WeaponManager.reloadCounterMax_GER_rifle;
+            magazine = WeaponManager.magazine_GER_rifle;
+            magazineMax = WeaponManager.magazineMax_GER_rifle;
+            ammo = WeaponManager.ammo_GER_rifle;
+            damage = WeaponManager.damage_GER_rifle;
             reloadSound = WeaponTypes.WeaponManager.Instance.reloadRifle;
         }
 
         if (_texture == Game_Assets.AssetManager.Instance.Textures["german_stormtrooper_mp18"])
         {
-            bulletCounterMax = 10;
-            bulletCounterAI = 30;
-            reloadCounterMax = 60;
-            magazine = 32;
-            magazineMax = 32;
-            ammo = 128;
-            damage = 20;
+            bulletCounterMax = WeaponManager.bulletCounterMax_GER_smg;
+            bulletCounterAI = WeaponManager.bulletCounterAI_GER_smg;
+            reloadCounterMax = WeaponManager.reloadCounterMax_GER_smg;
+            magazine = WeaponManager.magazine_GER_smg;
+            magazineMax = WeaponManager.magazineMax_GER_smg;
+            ammo = WeaponManager.ammo_GER_smg;
+            damage = WeaponManager.damage_GER_smg;
             reloadSound = WeaponTypes.WeaponManager.Instance.reloadRifle;
         }
         if (_texture == Game_Assets.AssetManager.Instance.Textures["german_stormtrooper_mg08"])
         {
-            bulletCounterMax = 10;
-            bulletCounterAI = 30;
-            reloadCounterMax = SPEED;
-            magazine = 100;
-            magazineMax = 100;
-            ammo = 200;
-            damage = 25;
+            bulletCounterMax = WeaponManager.bulletCounterMax_GER_lmg;
+            bulletCounterAI = WeaponManager.bulletCounterAI_GER_lmg;
+            reloadCounterMax = WeaponManager.reloadCounterMax_GER_lmg;
+            magazine = WeaponManager.magazine_GER_lmg;
+            magazineMax = WeaponManager.magazineMax_GER_lmg;
+            ammo = WeaponManager.ammo_GER_lmg;
+            damage = WeaponManager.damage_GER_lmg;
             reloadSound = WeaponTypes.WeaponManager.Instance.reloadLMG;
         }
     }

@@ -225,13 +225,13 @@ namespace GameObjects
             // the same Texture instance each time.
             if (_texture == AssetManager.Instance.Textures["renault_ft_hull"])
             {
-                bulletCounterMax = 200;
-                bulletCounterAI = 150;
-                reloadCounterMax = 100;
-                magazine = 1;
-                magazineMax = 1;
-                ammo = 20;
-                damage = 100;
+                bulletCounterMax = WeaponManager.bulletCounterMax_FRA_tank;
+                bulletCounterAI = WeaponManager.bulletCounterAI_FRA_tank;
+                reloadCounterMax = WeaponManager.reloadCounterMax_FRA_tank;
+                magazine = WeaponManager.magazine_FRA_tank;
+                magazineMax = WeaponManager.magazineMax_FRA_tank;
+                ammo = WeaponManager.ammo_FRA_tank;
+                damage = WeaponManager.damage_FRA_tank;
                 reloadSound = WeaponTypes.WeaponManager.Instance.reloadTank;
             }
         }
