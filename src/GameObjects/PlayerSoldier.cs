@@ -121,14 +121,14 @@ namespace GameObjects
             if (InputManager.Instance.GetKeyPressed(Keyboard.Key.D))
             {
                 currentAnimation = AnimationType.Run;
-                // Screen size is fixed at 1920x1080 here, matching the checks in LookAtMouse.
-                if (this.sprite.Position.X + _collisionSoldierRadius <= 1920) this.sprite.Position += new Vector2f(1f, 0f) * 200 * deltaTime;
+                // The window's size bounds the movement, as it bounds the checks in LookAtMouse.
+                if (this.sprite.Position.X + _collisionSoldierRadius <= Game_Data.Game.WIDTH) this.sprite.Position += new Vector2f(1f, 0f) * 200 * deltaTime;
             }
 
             if (InputManager.Instance.GetKeyPressed(Keyboard.Key.S))
             {
                 currentAnimation = AnimationType.Run;
-                if (this.sprite.Position.Y + _collisionSoldierRadius <= 1080) this.sprite.Position += new Vector2f(0f, 1f) * 200 * deltaTime;
+                if (this.sprite.Position.Y + _collisionSoldierRadius <= Game_Data.Game.HEIGHT) this.sprite.Position += new Vector2f(0f, 1f) * 200 * deltaTime;
             }
 
 
@@ -146,7 +146,7 @@ namespace GameObjects
         {
             // Aiming only updates while the cursor is inside the 1920x1080 area, so the last
             // rotation is kept when the mouse leaves it.
-            if(Mouse.GetPosition(window).X >= 0 && Mouse.GetPosition(window).X <= 1920 && Mouse.GetPosition(window).Y >= 0 && Mouse.GetPosition(window).Y <= 1080) 
+            if(Mouse.GetPosition(window).X >= 0 && Mouse.GetPosition(window).X <= Game_Data.Game.WIDTH && Mouse.GetPosition(window).Y >= 0 && Mouse.GetPosition(window).Y <= Game_Data.Game.HEIGHT) 
                 this.sprite.Rotation = Utils.AngleBetween(this.sprite.Position, (Vector2f)Mouse.GetPosition(window));
         }
 

@@ -640,7 +640,7 @@ class Soldier : GameObject
         {
             bullets[i].sprite.Position = bullets[i].sprite.Position + (bullets[i].currVelocity * deltaTime);
             // Bullets are dropped outside the 1920x1080 play area.
-            if ((bullets[i].sprite.Position.X < 0) || (bullets[i].sprite.Position.X > 1920) || (bullets[i].sprite.Position.Y < 0) || (bullets[i].sprite.Position.Y > 1080))
+            if ((bullets[i].sprite.Position.X < 0) || (bullets[i].sprite.Position.X > Game_Data.Game.WIDTH) || (bullets[i].sprite.Position.Y < 0) || (bullets[i].sprite.Position.Y > Game_Data.Game.HEIGHT))
             {
                 bullets.Remove(bullets[i]);
                 i--;
@@ -729,7 +729,7 @@ class Soldier : GameObject
                     i--;
                 }
             }
-            else if ((grenades[i].sprite.Position.X < 0) || (grenades[i].sprite.Position.X > 1920) || (grenades[i].sprite.Position.Y < 0) || (grenades[i].sprite.Position.Y > 1080))
+            else if ((grenades[i].sprite.Position.X < 0) || (grenades[i].sprite.Position.X > Game_Data.Game.WIDTH) || (grenades[i].sprite.Position.Y < 0) || (grenades[i].sprite.Position.Y > Game_Data.Game.HEIGHT))
             {
                 grenades[i].Stop(deltaTime);
                 if (grenades[i].grenadeTimer <= 1.0f)

@@ -79,7 +79,7 @@ namespace GameObjects
                     continue;
                 }
                 // Shells past a 1920 by 1080 area explode at the edge of it.
-                if (shells[i].sprite.Position.X < 0 || shells[i].sprite.Position.X > 1920 || shells[i].sprite.Position.Y < 0|| shells[i].sprite.Position.Y > 1080)
+                if (shells[i].sprite.Position.X < 0 || shells[i].sprite.Position.X > Game_Data.Game.WIDTH || shells[i].sprite.Position.Y < 0|| shells[i].sprite.Position.Y > Game_Data.Game.HEIGHT)
                 {
                     explosions.Add(new Explosion(shells[i].sprite.Position, damage, expScale));
                     shells.Remove(shells[i]);
