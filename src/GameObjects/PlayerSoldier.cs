@@ -108,27 +108,27 @@ namespace GameObjects
             {
                 currentAnimation = AnimationType.Run;
                 // Bounds are checked before moving, so the player can overshoot the edge by up to
-                // one frame's step (200 * deltaTime) and then stops.
-                if (this.sprite.Position.Y - _collisionSoldierRadius >= 0) this.sprite.Position += new Vector2f(0f, -1f) * 200 * deltaTime;
+                // one frame's step (SPEED * deltaTime) and then stops.
+                if (this.sprite.Position.Y - _collisionSoldierRadius >= 0) this.sprite.Position += new Vector2f(0f, -1f) * SPEED * deltaTime;
             }
 
             if (InputManager.Instance.GetKeyPressed(Keyboard.Key.A))
             {
                 currentAnimation = AnimationType.Run;
-                if (this.sprite.Position.X - _collisionSoldierRadius >= 0) this.sprite.Position += new Vector2f(-1f, 0f) * 200 * deltaTime;
+                if (this.sprite.Position.X - _collisionSoldierRadius >= 0) this.sprite.Position += new Vector2f(-1f, 0f) * SPEED * deltaTime;
             }
 
             if (InputManager.Instance.GetKeyPressed(Keyboard.Key.D))
             {
                 currentAnimation = AnimationType.Run;
                 // The window's size bounds the movement, as it bounds the checks in LookAtMouse.
-                if (this.sprite.Position.X + _collisionSoldierRadius <= Game_Data.Game.WIDTH) this.sprite.Position += new Vector2f(1f, 0f) * 200 * deltaTime;
+                if (this.sprite.Position.X + _collisionSoldierRadius <= Game_Data.Game.WIDTH) this.sprite.Position += new Vector2f(1f, 0f) * SPEED * deltaTime;
             }
 
             if (InputManager.Instance.GetKeyPressed(Keyboard.Key.S))
             {
                 currentAnimation = AnimationType.Run;
-                if (this.sprite.Position.Y + _collisionSoldierRadius <= Game_Data.Game.HEIGHT) this.sprite.Position += new Vector2f(0f, 1f) * 200 * deltaTime;
+                if (this.sprite.Position.Y + _collisionSoldierRadius <= Game_Data.Game.HEIGHT) this.sprite.Position += new Vector2f(0f, 1f) * SPEED * deltaTime;
             }
 
 
