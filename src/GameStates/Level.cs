@@ -64,7 +64,7 @@ namespace GameStates
         protected List<WindowComplete> windowsComplete = new List<WindowComplete>();
         protected List<WindowDead> windowsDead = new List<WindowDead>();
         
-        public static float soldierollisionRadius = 33f;
+        public static float soldierCollisionRadius = 33f;
         public static float soldierRotspeed = 140f;
 
         /// <summary>

@@ -41,17 +41,17 @@ namespace GameStates
             
             // The player is created here and recreated on every Load, so a restart gives a fresh
             // player with new health, ammo and position.
-            player = new PlayerSoldier(125, "german_stormtrooper_gewehr98", soldierollisionRadius, new Vector2f(500, 700), 160);
+            player = new PlayerSoldier(125, "german_stormtrooper_gewehr98", soldierCollisionRadius, new Vector2f(500, 700), 160);
             
             // The player is added to the ally list so that enemy soldiers and tanks target it.
             soldierAllies.Add(player);
             
             // The last argument is the starting angle for each soldier, and it varies per soldier,
             // for example 80 or -175.
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(230f,100), 80));
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(1125,250), -175));
-            soldierEnemies.Add(new SoldierEnemy(100, "british_infantry_lee_enfield", soldierollisionRadius, new Vector2f(1275,275), 5));
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(1650,100), -70));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(230f,100), 80));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1125,250), -175));
+            soldierEnemies.Add(new SoldierEnemy(100, "british_infantry_lee_enfield", soldierCollisionRadius, new Vector2f(1275,275), 5));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1650,100), -70));
             
             // This list must be built after both source lists are complete. A soldier added to
             // soldierAllies or soldierEnemies later would not get wall push-out or blood drawing.

@@ -37,7 +37,7 @@ namespace GameStates
             medPacks.Add(new Medpack(new Vector2f(200, 880)));
 
             // Soldiers
-            player = new GameObjects.PlayerSoldier(125, "german_stormtrooper_mp18", soldierollisionRadius, new Vector2f(125, 200), -160);
+            player = new GameObjects.PlayerSoldier(125, "german_stormtrooper_mp18", soldierCollisionRadius, new Vector2f(125, 200), -160);
             // The player's only grenade setup. The values 75 and 4 are passed straight to
             // GiveGrenade, with the grenade art key as the third argument.
             player.GiveGrenade(75, 4, "german_at_grenade"); // at grenade
@@ -45,11 +45,11 @@ namespace GameStates
             // The trailing numbers give each ally's position in soldierAllies and
             // soldierAlliesOnly, because both lists add them in the same b to f order. The last
             // constructor argument is a facing angle and ranges from -179 to 160 here.
-            GameObjects.SoldierAlly b = new GameObjects.SoldierAlly(125, "german_stormtrooper_mp18", soldierollisionRadius, new Vector2f(40, 180), -100), // 0
-                                    c = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierollisionRadius, new Vector2f(125, 400), -179), // 1
-                                    d = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierollisionRadius, new Vector2f(200, 700), -179), // 2
-                                    e = new GameObjects.SoldierAlly(125, "german_stormtrooper_gewehr98", soldierollisionRadius, new Vector2f(180, 800), 80), // 3
-                                    f = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierollisionRadius, new Vector2f(220, 1000), 160); // 4
+            GameObjects.SoldierAlly b = new GameObjects.SoldierAlly(125, "german_stormtrooper_mp18", soldierCollisionRadius, new Vector2f(40, 180), -100), // 0
+                                    c = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierCollisionRadius, new Vector2f(125, 400), -179), // 1
+                                    d = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierCollisionRadius, new Vector2f(200, 700), -179), // 2
+                                    e = new GameObjects.SoldierAlly(125, "german_stormtrooper_gewehr98", soldierCollisionRadius, new Vector2f(180, 800), 80), // 3
+                                    f = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierCollisionRadius, new Vector2f(220, 1000), 160); // 4
 
             // The player is added after the five allies, so in soldierAllies the allies keep
             // indices 0 to 4 and the player sits at index 5.
@@ -70,17 +70,17 @@ namespace GameStates
             soldierAlliesOnly.Add(f);
 
             // Enemies
-            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(1225, 250), -10));
+            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1225, 250), -10));
             // Chauchat gunners are spread along the enemy line at y = 50, 620 and 920. The lebel86
             // riflemen fill the positions in between.
-            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_chauchat", soldierollisionRadius, new Vector2f(1250, 50), -80));
-            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(1150, 350), -10));
-            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(1275, 450), 80));
-            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_chauchat", soldierollisionRadius, new Vector2f(1250, 620), 0));
-            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(1330, 720), -80));
-            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_chauchat", soldierollisionRadius, new Vector2f(1250, 920), 0));
-            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(1150, 1020), 0));
-            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(1360, 1030), 70));
+            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_chauchat", soldierCollisionRadius, new Vector2f(1250, 50), -80));
+            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1150, 350), -10));
+            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1275, 450), 80));
+            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_chauchat", soldierCollisionRadius, new Vector2f(1250, 620), 0));
+            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1330, 720), -80));
+            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_chauchat", soldierCollisionRadius, new Vector2f(1250, 920), 0));
+            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1150, 1020), 0));
+            soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1360, 1030), 70));
 
             // AddRange copies the references present at this moment. Soldiers added to
             // soldierAllies or soldierEnemies after this line will not appear in soldierAll.

@@ -38,14 +38,14 @@ namespace GameStates
 
             // The player is created before the HUD, which receives this instance. Replacing player
             // after that point would leave the HUD showing the old one.
-            player = new PlayerSoldier(125, "german_stormtrooper_mg08", soldierollisionRadius, new Vector2f(250f, 100f), 50f);
+            player = new PlayerSoldier(125, "german_stormtrooper_mg08", soldierCollisionRadius, new Vector2f(250f, 100f), 50f);
             // The grenades are given right after the player is created, so the player starts the
             // mission already carrying them.
             player.GiveGrenade(75, 4, "german_at_grenade");
 
-            SoldierAlly ally1 = new SoldierAlly(125, "german_stormtrooper_mp18", soldierollisionRadius, new Vector2f(230f, 200f), 150f);
-            SoldierAlly ally2 = new SoldierAlly(125, "german_stormtrooper_mp18", soldierollisionRadius, new Vector2f(130f, 220f), 150f);
-            SoldierAlly ally3 = new SoldierAlly(125, "german_stormtrooper_gewehr98", soldierollisionRadius, new Vector2f(155f, 125f), 180f);
+            SoldierAlly ally1 = new SoldierAlly(125, "german_stormtrooper_mp18", soldierCollisionRadius, new Vector2f(230f, 200f), 150f);
+            SoldierAlly ally2 = new SoldierAlly(125, "german_stormtrooper_mp18", soldierCollisionRadius, new Vector2f(130f, 220f), 150f);
+            SoldierAlly ally3 = new SoldierAlly(125, "german_stormtrooper_gewehr98", soldierCollisionRadius, new Vector2f(155f, 125f), 180f);
 
             // The tank's boundaries are read in the loop near the end of Load. The tank must
             // therefore be constructed and added to tanksEnemies before that loop runs.
@@ -70,17 +70,17 @@ namespace GameStates
 
             // The first two enemies stand near the bottom left, at y 890 to 900. The rest are
             // grouped at x 1050 to 1475.
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(300, 900), 180));
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(450, 890), 0));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(300, 900), 180));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(450, 890), 0));
 
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierollisionRadius, new Vector2f(1225f, 50f), -90f));
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierollisionRadius, new Vector2f(1425f, 250f), -160f));
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierollisionRadius, new Vector2f(1475f, 350f), 60f));
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierollisionRadius, new Vector2f(1455f, 750f), 60f));
-            soldierEnemies.Add(new SoldierEnemy(100, "british_infantry_lee_enfield", soldierollisionRadius, new Vector2f(1255f, 850f), 60f));
-            soldierEnemies.Add(new SoldierEnemy(100, "british_infantry_lee_enfield", soldierollisionRadius, new Vector2f(1050f, 950f), 30f));
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierollisionRadius, new Vector2f(1300f, 1000f), 60f));
-            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierollisionRadius, new Vector2f(1100f, 870f), 30f));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierCollisionRadius, new Vector2f(1225f, 50f), -90f));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierCollisionRadius, new Vector2f(1425f, 250f), -160f));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierCollisionRadius, new Vector2f(1475f, 350f), 60f));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierCollisionRadius, new Vector2f(1455f, 750f), 60f));
+            soldierEnemies.Add(new SoldierEnemy(100, "british_infantry_lee_enfield", soldierCollisionRadius, new Vector2f(1255f, 850f), 60f));
+            soldierEnemies.Add(new SoldierEnemy(100, "british_infantry_lee_enfield", soldierCollisionRadius, new Vector2f(1050f, 950f), 30f));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_chauchat", soldierCollisionRadius, new Vector2f(1300f, 1000f), 60f));
+            soldierEnemies.Add(new SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1100f, 870f), 30f));
 
             // AddRange copies the entries present at this moment. soldierAll therefore only holds
             // soldiers added before this point, and any soldier created after it must be added
