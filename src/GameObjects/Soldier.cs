@@ -181,9 +181,8 @@ class Soldier : GameObject
     {
 
         float angle = 0.0f;
-        float rotSpeed = rotationSpeed;
         float epsilon = 2.0f;
-        float temp = 0;
+        float difference = 0;
 
         //------ Diff of angle
 
@@ -201,42 +200,41 @@ class Soldier : GameObject
 
         if (angle < 0)
         {
-            temp = (sprite.Rotation - 180) - (angle);
+            difference = (sprite.Rotation - 180) - (angle);
             // A 2-degree tolerance stops the soldier from swinging back and forth across the
             // target angle when a step is larger than the remaining gap.
-            if (Math.Abs(temp) < epsilon)
+            if (Math.Abs(difference) < epsilon)
             {
                 rotationDone = true;
             }
             else
             {
                 rotationDone = false;
-                sprite.Rotation += temp < 0.0f ? rotSpeed * deltaTime : -rotSpeed * deltaTime;
+                sprite.Rotation += difference < 0.0f ? rotationSpeed * deltaTime : -rotationSpeed * deltaTime;
             }
         }
         else
         {
-            temp = (sprite.Rotation + 180) - (angle);
-            if (Math.Abs(temp) < epsilon)
+            difference = (sprite.Rotation + 180) - (angle);
+            if (Math.Abs(difference) < epsilon)
             {
                 rotationDone = true;
             }
             else
             {
                 rotationDone = false;
-                sprite.Rotation += temp < 0.0f ? rotSpeed * deltaTime : -rotSpeed * deltaTime;
+                sprite.Rotation += difference < 0.0f ? rotationSpeed * deltaTime : -rotationSpeed * deltaTime;
             }
         }
 
     }
 
-    internal void RotateTowardsPosition(float deltaTime, Vector2f position, float rotSpeed)
+    internal void RotateTowardsPosition(float deltaTime, Vector2f position, float rotationSpeed)
     {
         float epsilon = 1.0f;
         // Adding 360 moves the angle toward the positive range before the checks below shift it
         // back when needed.
         float angleDegrees = Game_Utils.Utils.AngleBetween(sprite.Position, position) + 360;
-        float rotationSpeed = rotSpeed;
 
         // A rotation within 3 degrees of a full turn is snapped to 0, which keeps later
         // comparisons within one turn.

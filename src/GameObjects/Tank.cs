@@ -150,31 +150,30 @@ namespace GameObjects
 
         protected void RotatetowardsTarget(float deltaTime, Vector2f targetPos, float rotationSpeed)
         {
-            float rotation = 0;
-            float rotSpeed = rotationSpeed;
-            float radius = 2;
-            float calc = 0;
+            float angle = 0;
+            float epsilon = 2;
+            float difference = 0;
 
             Vector2f direction = targetPos - tankTurretSprite.Position;
 
-            rotation = Utils.ToDegrees(Utils.AngleBetweenAlt(tankTurretSprite.Position, tankTurretSprite.Position + direction));
+            angle = Utils.ToDegrees(Utils.AngleBetweenAlt(tankTurretSprite.Position, tankTurretSprite.Position + direction));
             // Keeps the turret angle inside -360 to 360 before the difference is taken. The offset
             // of plus or minus 180 below assumes AngleBetweenAlt points the other way from the
             // sprite.
             if (tankTurretSprite.Rotation > 360) { tankTurretSprite.Rotation -= 360; }
             else if(tankTurretSprite.Rotation < -360) { tankTurretSprite.Rotation += 360; }
-            if (rotation < 0) 
+            if (angle < 0) 
             { 
-                calc = tankTurretSprite.Rotation - 180 - rotation;
+                difference = tankTurretSprite.Rotation - 180 - angle;
                 // Stops within 2 degrees of the target angle. Otherwise the turret turns by
-                // rotSpeed times deltaTime this frame, toward the sign of the difference.
-                if (Math.Abs(calc) < radius)
+                // rotationSpeed times deltaTime this frame, toward the sign of the difference.
+                if (Math.Abs(difference) < epsilon)
                 {
                     rotationDone = true; 
                 }
                 else
                 {
-                    tankTurretSprite.Rotation += calc < 0 ? rotSpeed * deltaTime : -rotSpeed * deltaTime;
+                    tankTurretSprite.Rotation += difference < 0 ? rotationSpeed * deltaTime : -rotationSpeed * deltaTime;
                     rotationDone = false;
                 }
                 
@@ -182,30 +181,29 @@ namespace GameObjects
             }   
             else
             {
-                calc = tankTurretSprite.Rotation + 180 - rotation;
-                if (Math.Abs(calc) < radius)
+                difference = tankTurretSprite.Rotation + 180 - angle;
+                if (Math.Abs(difference) < epsilon)
                 {
                     rotationDone = true;
                 }
                 else
                 {
-                    tankTurretSprite.Rotation += calc < 0 ? rotSpeed * deltaTime : -rotSpeed * deltaTime;
+                    tankTurretSprite.Rotation += difference < 0 ? rotationSpeed * deltaTime : -rotationSpeed * deltaTime;
                     rotationDone = false;
                 }
             }
         }
 
-        protected void RotateTurretTowardsTargetOld(float deltaTime, Vector2f pos, float rotSpeed)
+        protected void RotateTurretTowardsTargetOld(float deltaTime, Vector2f pos, float rotationSpeed)
         {
-            float radius = 1;
+            float epsilon = 1;
             Vector2f direction = pos - tankTurretSprite.Position;
             // Adding 360 moves the target angle into a range above zero, so it can be compared
             // with the current rotation.
-            float rotation = Utils.AngleBetween(tankTurretSprite.Position, tankTurretSprite.Position + direction) + 360;
-            float rotationSpeed = rotSpeed;
+            float angleDegrees = Utils.AngleBetween(tankTurretSprite.Position, tankTurretSprite.Position + direction) + 360;
             // When the rotation comes within 3 degrees of plus or minus 360, it snaps to 0 so it
             // cannot drift without limit.
-            if(tankTurretSprite.Rotation > 360 - (radius *3) || tankTurretSprite.Rotation < -360 + (radius * 3))
+            if(tankTurretSprite.Rotation > 360 - (epsilon *3) || tankTurretSprite.Rotation < -360 + (epsilon * 3))
             {
                 tankTurretSprite.Rotation = 0;
             }
@@ -213,10 +211,10 @@ namespace GameObjects
             // While the gap is over 180 degrees, the target is expressed a turn lower so the turret
             // turns the short way. For example, a target of 350 against a rotation of 10 becomes
             // -10, and a target of 455 against a rotation of -100 becomes -265.
-            while (MathF.Abs(tankTurretSprite.Rotation - rotation) > 180) { rotation = -(360 - rotation); }
+            while (MathF.Abs(tankTurretSprite.Rotation - angleDegrees) > 180) { angleDegrees = -(360 - angleDegrees); }
 
             // Steps the rotation toward the target and marks it done once within 1 degree.
-            if (MathF.Abs(tankTurretSprite.Rotation - rotation) <= 180) { if (!(tankTurretSprite.Rotation < rotation + radius && tankTurretSprite.Rotation > rotation - radius)) { if (rotation <= tankTurretSprite.Rotation) { tankTurretSprite.Rotation -= rotationSpeed * deltaTime; } else { tankTurretSprite.Rotation += rotationSpeed * deltaTime; }; rotationDone = false; } else { rotationDone = true; }; }
+            if (MathF.Abs(tankTurretSprite.Rotation - angleDegrees) <= 180) { if (!(tankTurretSprite.Rotation < angleDegrees + epsilon && tankTurretSprite.Rotation > angleDegrees - epsilon)) { if (angleDegrees <= tankTurretSprite.Rotation) { tankTurretSprite.Rotation -= rotationSpeed * deltaTime; } else { tankTurretSprite.Rotation += rotationSpeed * deltaTime; }; rotationDone = false; } else { rotationDone = true; }; }
         }
 
         internal void SetWeaponStats()
