@@ -5,7 +5,6 @@ using SFML.Audio;
 using SFML.Graphics;
 using SFML.System;
 using G = Game_Assets;
-using GU = Game_Utils;
 using Game_Utils;
 using SyriLio.SFML.SimpleCollision;
 
@@ -53,7 +52,7 @@ namespace GameObjects
             // frames.
             sprite.TextureRect = new IntRect(0, 0, sprite.TextureRect.Width / TILING_X, sprite.TextureRect.Height / TILING_Y);
             sprite.Origin = new Vector2f(sprite.TextureRect.Width / 2, sprite.TextureRect.Height / 2);
-            sprite.Scale = new Vector2f(1f * scaleMultiplier, 1f * scaleMultiplier);
+            sprite.Scale = new Vector2f(scaleMultiplier, scaleMultiplier);
             sprite.Position = position;
 
             // set up 
@@ -157,7 +156,7 @@ namespace GameObjects
         }
         public void Draw(RenderWindow window)
         {
-            GU.Utils.DrawCircle(window, expCollider.Position, (int)expCollider.Radius, Color.Transparent, Color.Green);
+            Utils.DrawCircle(window, expCollider.Position, (int)expCollider.Radius, Color.Transparent, Color.Green);
         }
     }
 }

@@ -81,7 +81,7 @@ namespace GameObjects
             //Player related collisions
             for (int i = 0; i < medPacks.Count(); i++)
             {
-                if (SyriLio.SFML.SimpleCollision.CollisionTester.Circle_AABB_CollisionTest(collisionSoldier, medPacks[i].rect))
+                if (CollisionTester.Circle_AABB_CollisionTest(collisionSoldier, medPacks[i].rect))
                 {
                     Heal(medPacks[i].healing);
                     // Removing at index i shifts the next pack into i, and the loop then
@@ -94,7 +94,7 @@ namespace GameObjects
 
             for (int i = 0; i < ammoPacks.Count(); i++)
             {
-                if (SyriLio.SFML.SimpleCollision.CollisionTester.Circle_AABB_CollisionTest(collisionSoldier, ammoPacks[i].rect))
+                if (CollisionTester.Circle_AABB_CollisionTest(collisionSoldier, ammoPacks[i].rect))
                 {
                     ResupplyAmmo();
                     ammoPacks.Remove(ammoPacks[i]);
@@ -152,7 +152,7 @@ namespace GameObjects
 
         void Shoot(float deltaTime, RenderWindow window)
         {
-            Vector2f towardsMouse = (Vector2f)Mouse.GetPosition(window) - (Vector2f)this.sprite.Position;
+            Vector2f towardsMouse = (Vector2f)Mouse.GetPosition(window) - this.sprite.Position;
             // The direction is computed each frame even without firing, and it is also used when
             // the cursor sits on the player, where the vector is zero.
             Vector2f direction = Utils.Normalize(towardsMouse);
@@ -217,7 +217,7 @@ namespace GameObjects
 
         void ThrowGrenade(RenderWindow window)
         {
-            Vector2f towardsMouse = (Vector2f)Mouse.GetPosition(window) - (Vector2f)this.sprite.Position;
+            Vector2f towardsMouse = (Vector2f)Mouse.GetPosition(window) - this.sprite.Position;
             Vector2f direction = Utils.Normalize(towardsMouse);
 
             // Only grenadeMag limits throws here; the grenade is given the cursor point as its

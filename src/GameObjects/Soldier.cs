@@ -5,6 +5,7 @@ using SFML.Audio;
 using SFML.Graphics;
 using SFML.System;
 using WeaponTypes;
+using SyriLio.SFML.SimpleCollision;
 
 namespace GameObjects;
 
@@ -105,7 +106,7 @@ class Soldier : GameObject
         soldierCircle = new Sprite(Game_Assets.AssetManager.Instance.Textures["soldierCircle"]);
         soldierCircle.Origin = new Vector2f(Game_Assets.AssetManager.Instance.Textures["soldierCircle"].Size.X / 2, Game_Assets.AssetManager.Instance.Textures["soldierCircle"].Size.Y / 2);
         soldierCircle.Position = sprite.Position;
-        weaponType = WeaponTypes.WeaponManager.Instance.WeaponTypes[_texture];
+        weaponType = WeaponManager.Instance.WeaponTypes[_texture];
         SetWeaponStats();
     }
 
@@ -457,7 +458,7 @@ class Soldier : GameObject
             magazineMax = WeaponManager.magazineMax_FRA_rifle;
             ammo = WeaponManager.ammo_FRA_rifle; // Player Receives 32+8 = 40 Bullets. AI Receive Another Magazine When Their Magazine Is Empty
             damage = WeaponManager.damage_FRA_rifle;
-            reloadSound = WeaponTypes.WeaponManager.Instance.reloadRifle;
+            reloadSound = WeaponManager.Instance.reloadRifle;
         }
         if (_texture == Game_Assets.AssetManager.Instance.Textures["french_infantry_chauchat"])
         {
@@ -468,7 +469,7 @@ class Soldier : GameObject
             magazineMax = WeaponManager.magazineMax_FRA_lmg;
             ammo = WeaponManager.ammo_FRA_lmg;
             damage = WeaponManager.damage_FRA_lmg;
-            reloadSound = WeaponTypes.WeaponManager.Instance.reloadLMG;
+            reloadSound = WeaponManager.Instance.reloadLMG;
         }
         if (_texture == Game_Assets.AssetManager.Instance.Textures["british_infantry_lee_enfield"])
         {
@@ -479,7 +480,7 @@ class Soldier : GameObject
             magazineMax = WeaponManager.magazineMax_ENG_rifle;
             ammo = WeaponManager.ammo_ENG_rifle;
             damage = WeaponManager.damage_ENG_rifle;
-            reloadSound = WeaponTypes.WeaponManager.Instance.reloadRifle;
+            reloadSound = WeaponManager.Instance.reloadRifle;
         }
         if (_texture == Game_Assets.AssetManager.Instance.Textures["german_stormtrooper_gewehr98"] || _texture == Game_Assets.AssetManager.Instance.Textures["german_infantry_gewehr98"])
         {
@@ -490,7 +491,7 @@ class Soldier : GameObject
             magazineMax = WeaponManager.magazineMax_GER_rifle;
             ammo = WeaponManager.ammo_GER_rifle;
             damage = WeaponManager.damage_GER_rifle;
-            reloadSound = WeaponTypes.WeaponManager.Instance.reloadRifle;
+            reloadSound = WeaponManager.Instance.reloadRifle;
         }
 
         if (_texture == Game_Assets.AssetManager.Instance.Textures["german_stormtrooper_mp18"])
@@ -502,7 +503,7 @@ class Soldier : GameObject
             magazineMax = WeaponManager.magazineMax_GER_smg;
             ammo = WeaponManager.ammo_GER_smg;
             damage = WeaponManager.damage_GER_smg;
-            reloadSound = WeaponTypes.WeaponManager.Instance.reloadRifle;
+            reloadSound = WeaponManager.Instance.reloadRifle;
         }
         if (_texture == Game_Assets.AssetManager.Instance.Textures["german_stormtrooper_mg08"])
         {
@@ -513,7 +514,7 @@ class Soldier : GameObject
             magazineMax = WeaponManager.magazineMax_GER_lmg;
             ammo = WeaponManager.ammo_GER_lmg;
             damage = WeaponManager.damage_GER_lmg;
-            reloadSound = WeaponTypes.WeaponManager.Instance.reloadLMG;
+            reloadSound = WeaponManager.Instance.reloadLMG;
         }
     }
 
@@ -650,7 +651,7 @@ class Soldier : GameObject
                 bool hit = false;
                 for (int k = 0; k < bulletBlock.Count(); k++)
                 {
-                    if (SyriLio.SFML.SimpleCollision.CollisionTester.PixelPerfectTest(bullets[i].sprite, bulletBlock[k].sprite))
+                    if (CollisionTester.PixelPerfectTest(bullets[i].sprite, bulletBlock[k].sprite))
                     {
                         bullets.Remove(bullets[i]);
                         i--;
@@ -662,7 +663,7 @@ class Soldier : GameObject
                 {
                     for (int m = 0; m < tanks.Count(); m++)
                     {
-                        if (SyriLio.SFML.SimpleCollision.CollisionTester.PixelPerfectTest(bullets[i].sprite, tanks[m].sprite))
+                        if (CollisionTester.PixelPerfectTest(bullets[i].sprite, tanks[m].sprite))
                         {
                             bullets.Remove(bullets[i]);
                             i--;
@@ -676,7 +677,7 @@ class Soldier : GameObject
                         {
                             // The collision test uses soldierCircle, not the sprite. Dead soldiers
                             // and the shooter are skipped, so a soldier cannot hit itself.
-                            if (SyriLio.SFML.SimpleCollision.CollisionTester.PixelPerfectTest(bullets[i].sprite, soldiers[j].soldierCircle) && !(soldiers[j].isDead) && soldiers[j] != this)
+                            if (CollisionTester.PixelPerfectTest(bullets[i].sprite, soldiers[j].soldierCircle) && !(soldiers[j].isDead) && soldiers[j] != this)
                             {
                                 soldiers[j].TakeDamage(bullets[i].bulletDamage);
                                 // This test runs after TakeDamage, so isDead already reflects this
@@ -743,7 +744,7 @@ class Soldier : GameObject
                 for (int k = 0; k < bulletBlock.Count(); k++)
                 {
                     // collided is set only once. When it is set, the grenade stops where it is.
-                    if (SyriLio.SFML.SimpleCollision.CollisionTester.PixelPerfectTest(grenades[i].grenadeCollider, bulletBlock[k].sprite) && !grenades[i].collided)
+                    if (CollisionTester.PixelPerfectTest(grenades[i].grenadeCollider, bulletBlock[k].sprite) && !grenades[i].collided)
                     {
                         grenades[i].collided = true;
                         break;
@@ -751,7 +752,7 @@ class Soldier : GameObject
                 }
                 for (int j = 0; j < soldiers.Count(); j++)
                 {
-                    if (SyriLio.SFML.SimpleCollision.CollisionTester.PixelPerfectTest(grenades[i].grenadeCollider, soldiers[j].soldierCircle) && !(soldiers[j].isDead) && !grenades[i].collided && soldiers[j] != this)
+                    if (CollisionTester.PixelPerfectTest(grenades[i].grenadeCollider, soldiers[j].soldierCircle) && !(soldiers[j].isDead) && !grenades[i].collided && soldiers[j] != this)
                     {
                         grenades[i].collided = true;
                         break;
@@ -761,12 +762,12 @@ class Soldier : GameObject
                 {
                     // Living tanks are tested against their turret and dead tanks against their
                     // hull sprite.
-                    if (SyriLio.SFML.SimpleCollision.CollisionTester.PixelPerfectTest(grenades[i].grenadeCollider, tanks[m].tankTurretSprite) && !(tanks[m].isDead) && !grenades[i].collided)
+                    if (CollisionTester.PixelPerfectTest(grenades[i].grenadeCollider, tanks[m].tankTurretSprite) && !(tanks[m].isDead) && !grenades[i].collided)
                     {
                         grenades[i].collided = true;
                         break;
                     }
-                    if (SyriLio.SFML.SimpleCollision.CollisionTester.PixelPerfectTest(grenades[i].grenadeCollider, tanks[m].sprite) && tanks[m].isDead && !grenades[i].collided)
+                    if (CollisionTester.PixelPerfectTest(grenades[i].grenadeCollider, tanks[m].sprite) && tanks[m].isDead && !grenades[i].collided)
                     {
                         grenades[i].collided = true;
                         break;

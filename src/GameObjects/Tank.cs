@@ -9,9 +9,6 @@ namespace GameObjects
     using SFML.Audio;
     using SFML.Graphics;
     using SFML.System;
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
     using System.Numerics;
     using System.Runtime.CompilerServices;
     using System.Runtime.Intrinsics;
@@ -230,7 +227,7 @@ namespace GameObjects
                 magazineMax = WeaponManager.magazineMax_FRA_tank;
                 ammo = WeaponManager.ammo_FRA_tank;
                 damage = WeaponManager.damage_FRA_tank;
-                reloadSound = WeaponTypes.WeaponManager.Instance.reloadTank;
+                reloadSound = WeaponManager.Instance.reloadTank;
             }
         }
 
