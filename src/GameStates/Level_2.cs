@@ -43,31 +43,31 @@ namespace GameStates
             player.GiveGrenade(75, 4, "german_at_grenade"); // at grenade
 
             // The trailing numbers give each ally's position in soldierAllies and
-            // soldierAlliesOnly, because both lists add them in the same b to f order. The last
-            // constructor argument is a facing angle and ranges from -179 to 160 here.
-            GameObjects.SoldierAlly b = new GameObjects.SoldierAlly(125, "german_stormtrooper_mp18", soldierCollisionRadius, new Vector2f(40, 180), -100), // 0
-                                    c = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierCollisionRadius, new Vector2f(125, 400), -179), // 1
-                                    d = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierCollisionRadius, new Vector2f(200, 700), -179), // 2
-                                    e = new GameObjects.SoldierAlly(125, "german_stormtrooper_gewehr98", soldierCollisionRadius, new Vector2f(180, 800), 80), // 3
-                                    f = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierCollisionRadius, new Vector2f(220, 1000), 160); // 4
+            // soldierAlliesOnly, because both lists add them in the same ally1 to ally5 order. The
+            // last constructor argument is a facing angle and ranges from -179 to 160 here.
+            GameObjects.SoldierAlly ally1 = new GameObjects.SoldierAlly(125, "german_stormtrooper_mp18", soldierCollisionRadius, new Vector2f(40, 180), -100), // 0
+                                    ally2 = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierCollisionRadius, new Vector2f(125, 400), -179), // 1
+                                    ally3 = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierCollisionRadius, new Vector2f(200, 700), -179), // 2
+                                    ally4 = new GameObjects.SoldierAlly(125, "german_stormtrooper_gewehr98", soldierCollisionRadius, new Vector2f(180, 800), 80), // 3
+                                    ally5 = new GameObjects.SoldierAlly(100, "german_infantry_gewehr98", soldierCollisionRadius, new Vector2f(220, 1000), 160); // 4
 
             // The player is added after the five allies, so in soldierAllies the allies keep
             // indices 0 to 4 and the player sits at index 5.
-            soldierAllies.Add(b);
-            soldierAllies.Add(c);
-            soldierAllies.Add(d);
-            soldierAllies.Add(e);
-            soldierAllies.Add(f);
+            soldierAllies.Add(ally1);
+            soldierAllies.Add(ally2);
+            soldierAllies.Add(ally3);
+            soldierAllies.Add(ally4);
+            soldierAllies.Add(ally5);
             // soldierAllies includes the player, but soldierAlliesOnly, filled next, does not.
             // Code that must skip the player should use the second list.
             soldierAllies.Add(player);
 
             // Same five allies in the same order as above, without the player.
-            soldierAlliesOnly.Add(b);
-            soldierAlliesOnly.Add(c);
-            soldierAlliesOnly.Add(d);
-            soldierAlliesOnly.Add(e);
-            soldierAlliesOnly.Add(f);
+            soldierAlliesOnly.Add(ally1);
+            soldierAlliesOnly.Add(ally2);
+            soldierAlliesOnly.Add(ally3);
+            soldierAlliesOnly.Add(ally4);
+            soldierAlliesOnly.Add(ally5);
 
             // Enemies
             soldierEnemies.Add(new GameObjects.SoldierEnemy(100, "french_infantry_lebel86", soldierCollisionRadius, new Vector2f(1225, 250), -10));

@@ -335,9 +335,9 @@ namespace GameStates
 
             // The tanks' own boundaries go into a separate list. This keeps them apart from the
             // fixed terrain walls while still letting them be merged into boundriesAll below.
-            foreach (Tank x in tanksEnemies)
+            foreach (Tank tank in tanksEnemies)
             {
-                boundriesSpecial.AddRange(x.tankBoundries);
+                boundriesSpecial.AddRange(tank.tankBoundries);
             }
 
 
