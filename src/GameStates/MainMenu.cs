@@ -1,23 +1,23 @@
 using SFML.Graphics;
 using SFML.System;
 using G = Game_Assets;
-using GE = GameButton;
-using M = GameObjects.Map;
+using GameButton;
+using GameObjects;
 
 namespace GameStates
 {
     internal class MainMenu : GameState
     {
         // Game Objects..............................................................................
-        private M? background;
-        private M? title;
-        private M? levels;
-        private M? controls;
+        private Map? background;
+        private Map? title;
+        private Map? levels;
+        private Map? controls;
 
         // List of game buttons in main menu
-        public List<GE.Button> buttonsMain;
-        public List<GE.Button> buttonsLevels;
-        public List<GE.Button> buttonsControls;
+        public List<Button> buttonsMain;
+        public List<Button> buttonsLevels;
+        public List<Button> buttonsControls;
 
         // Text Size................................................................................
         private uint fontSizeMain = 50;
@@ -42,31 +42,31 @@ namespace GameStates
         /// </summary>
         public override void Load()
         {
-            buttonsMain = new List<GE.Button>();
-            buttonsLevels = new List<GE.Button>();
-            buttonsControls = new List<GE.Button>();
+            buttonsMain = new List<Button>();
+            buttonsLevels = new List<Button>();
+            buttonsControls = new List<Button>();
 
-            background = new M("MainMenuBackground", screenCenter);
-            title = new M("Title", screenCenter);
-            levels = new M("Levels", screenCenter);
-            controls = new M("Controls", screenCenter);
+            background = new Map("MainMenuBackground", screenCenter);
+            title = new Map("Title", screenCenter);
+            levels = new Map("Levels", screenCenter);
+            controls = new Map("Controls", screenCenter);
 
             levels.visible = false;
             controls.visible = false;
 
-            buttonsMain.Add(new GE.Button("Play", screenCenter + new Vector2f(0, 100), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
-            buttonsMain.Add(new GE.Button("Controls", screenCenter + new Vector2f(0, 200), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
-            buttonsMain.Add(new GE.Button("Quit", screenCenter + new Vector2f(0, 300), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
+            buttonsMain.Add(new Button("Play", screenCenter + new Vector2f(0, 100), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
+            buttonsMain.Add(new Button("Controls", screenCenter + new Vector2f(0, 200), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
+            buttonsMain.Add(new Button("Quit", screenCenter + new Vector2f(0, 300), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
 
             // The level buttons sit at the center and half the center distance to either side. On
             // a 1920-wide window the center is 960, so the buttons land at x = 480, 960 and 1440.
-            buttonsLevels.Add(new GE.Button("Level 1", screenCenter + new Vector2f(-screenCenter.X / 2, 200), textSizeLevels, Color.White, Color.Black, Color.Black, fontSizeLevels, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
-            buttonsLevels.Add(new GE.Button("Level 2", screenCenter + new Vector2f(0, 200), textSizeLevels, Color.White, Color.Black, Color.Black, fontSizeLevels, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
-            buttonsLevels.Add(new GE.Button("Level 3", screenCenter + new Vector2f(screenCenter.X / 2, 200), textSizeLevels, Color.White, Color.Black, Color.Black, fontSizeLevels, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
+            buttonsLevels.Add(new Button("Level 1", screenCenter + new Vector2f(-screenCenter.X / 2, 200), textSizeLevels, Color.White, Color.Black, Color.Black, fontSizeLevels, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
+            buttonsLevels.Add(new Button("Level 2", screenCenter + new Vector2f(0, 200), textSizeLevels, Color.White, Color.Black, Color.Black, fontSizeLevels, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
+            buttonsLevels.Add(new Button("Level 3", screenCenter + new Vector2f(screenCenter.X / 2, 200), textSizeLevels, Color.White, Color.Black, Color.Black, fontSizeLevels, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
             // Back uses the main menu's smaller text size, not the level button size.
-            buttonsLevels.Add(new GE.Button("Back", screenCenter + new Vector2f(0, 400), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
+            buttonsLevels.Add(new Button("Back", screenCenter + new Vector2f(0, 400), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
 
-            buttonsControls.Add(new GE.Button("Back", screenCenter + new Vector2f(0, 400), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
+            buttonsControls.Add(new Button("Back", screenCenter + new Vector2f(0, 400), textSizeMain, Color.White, Color.Black, Color.Black, fontSizeMain, G.AssetManager.Instance.Fonts["AA Clobberin Time Smooth"], windowState));
 
             foreach (var b in buttonsLevels)
             {
