@@ -341,8 +341,7 @@ class Soldier : GameObject
             distances.Sort();
             // When several targets share the smallest distance, the first matching entry in the
             // dictionary wins.
-            var soldier = targetDist.Where(kvp => kvp.Value == distances[0]).Select(kvp => kvp.Key).FirstOrDefault();
-            return soldier;
+            return targetDist.Where(kvp => kvp.Value == distances[0]).Select(kvp => kvp.Key).FirstOrDefault();
         }
     }
 
@@ -520,8 +519,8 @@ class Soldier : GameObject
 
     internal void Shoot(float deltaTime, Soldier soldier)
     {
-        Vector2f a = soldier.sprite.Position - sprite.Position;
-        Vector2f currVelocity = Game_Utils.Utils.Normalize(a);
+        Vector2f distance = soldier.sprite.Position - sprite.Position;
+        Vector2f direction = Game_Utils.Utils.Normalize(distance);
         // The counter counts calls. A bullet is fired once it reaches bulletCounterMax and the
         // magazine is not empty, so an MP18 with 10 fires every tenth call, and after each shot
         // the counter restarts at 0.
@@ -538,15 +537,15 @@ class Soldier : GameObject
                 {
                     // Bullets spawn one collision radius along the sprite's local negative X,
                     // measured from its centre, so they leave from the muzzle side.
-                    bullets.Add(new RifleBullet(sprite.Transform.TransformPoint(sprite.Origin + new Vector2f(-collisionSoldier.Radius, 0)), currVelocity, damage));
+                    bullets.Add(new RifleBullet(sprite.Transform.TransformPoint(sprite.Origin + new Vector2f(-collisionSoldier.Radius, 0)), direction, damage));
                 }
                 if (weaponType == WeaponType.SMG)
                 {
-                    bullets.Add(new SMGBullet(sprite.Transform.TransformPoint(sprite.Origin + new Vector2f(-collisionSoldier.Radius, 0)), currVelocity, damage));
+                    bullets.Add(new SMGBullet(sprite.Transform.TransformPoint(sprite.Origin + new Vector2f(-collisionSoldier.Radius, 0)), direction, damage));
                 }
                 if (weaponType == WeaponType.LMG)
                 {
-                    bullets.Add(new LMGBullet(sprite.Transform.TransformPoint(sprite.Origin + new Vector2f(-collisionSoldier.Radius, 0)), currVelocity, damage));
+                    bullets.Add(new LMGBullet(sprite.Transform.TransformPoint(sprite.Origin + new Vector2f(-collisionSoldier.Radius, 0)), direction, damage));
                 }
                 magazine--;
                 bulletCounterAI = 0;
@@ -706,16 +705,16 @@ class Soldier : GameObject
         for (int i = 0; i < grenades.Count(); i++)
         {
             grenades[i].Travel(deltaTime);
-            Vector2f a = grenades[i].target - grenades[i].sprite.Position;
+            Vector2f distance = grenades[i].target - grenades[i].sprite.Position;
             // A grenade that has passed its target during this frame's step is put back on it, so
             // it stops there whatever the frame rate.
-            if (Game_Utils.Utils.Dot(a, grenades[i].currVelocity) < 0)
+            if (Game_Utils.Utils.Dot(distance, grenades[i].currVelocity) < 0)
             {
                 grenades[i].sprite.Position = grenades[i].target;
-                a = new Vector2f(0, 0);
+                distance = new Vector2f(0, 0);
             }
             // A grenade stops within 5 pixels of its target.
-            if (Game_Utils.Utils.Magnitude(a) <= 5.0f)
+            if (Game_Utils.Utils.Magnitude(distance) <= 5.0f)
             {
                 grenades[i].Stop(deltaTime);
                 // The grenade sits until its timer falls to 1 or below, and only then explodes and

@@ -337,8 +337,7 @@ namespace GameObjects
                 }
             }
             distances.Sort();
-            Soldier targetSoldier = collisionDistances.Where(kvp => kvp.Value == distances[0]).Select(kvp => kvp.Key).FirstOrDefault();
-            return targetSoldier;
+            return collisionDistances.Where(kvp => kvp.Value == distances[0]).Select(kvp => kvp.Key).FirstOrDefault();
         }
 
     }
