@@ -319,8 +319,8 @@ namespace GameObjects
 
         internal Soldier FindNearestSoldier(List<Soldier> soldiers)
         {
-            // Only soldiers that are alive and hit by a ray are considered. With none, distances
-            // is empty and indexing its first element throws.
+            // Only soldiers that are alive and hit by a ray are considered. With none, the query
+            // below has no entries to test, so distances[0] is never read and null is returned.
             Dictionary<Soldier, float> collisionDistances = new Dictionary<Soldier, float>();
             List<float> distances = new List<float>();
             for (int i = 0; i < soldiers.Count(); i++)
